@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class BarrierCollider : MonoBehaviour
+{
+
+		public GameObject animation;
+
+
+
+		void OnCollisionEnter (Collision collider)
+		{
+
+				Debug.Log ("Barrier Collision Occur with " + collider.gameObject.name);
+
+		
+
+
+		}
+
+
+
+		void OnTriggerEnter (Collider collider)
+		{
+				Debug.Log ("Barrier on Trigger collision with " + collider.gameObject.name);
+				// Only a collider named exactly "Engine" starts the crash animation. Every other
+				// collider is just logged.
+				if (collider.name == "Engine") {
+						animation.GetComponent<AnimationManager> ().enableTrainDestroyAnimtaion ();
+				}
+		}
+}
