@@ -14,10 +14,10 @@ public class GamePlay2DHandler : MonoBehaviour {
 	private AudioListener aListener;
 	private bool isLightOn = false;
 	public GameObject pauseDialouge;
-	public DialogButton pauseButton;
-	public DialogButton cameraButton;
-	public DialogButton lightButton;
-	public DialogButton HornButton;
+	public ButtonScriptMTouch pauseButton;
+	public ButtonScriptMTouch cameraButton;
+	public ButtonScriptMTouch lightButton;
+	public ButtonScriptMTouch HornButton;
 
 	public AnimationClip showAnimation;
 	public AnimationClip hideAnimation;
