@@ -1,6 +1,6 @@
 // Replacement for the iTween tween library, written from the game scripts' calls: ScaleTo, MoveTo
 // and FadeTo with the keys they pass. A tween is a component on its object, updated each frame by
-// scaled time; a new tween of the same kind replaces the running one.
+// scaled time; a new tween of the same kind to other values replaces the running one.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -37,16 +37,22 @@ public class iTween : MonoBehaviour {
 		start (target, "fade", new Vector3 (target.GetComponent<TextMesh> ().color.a, 0, 0), args);
 	}
 
+	/// <summary>A running tween of the same kind is replaced, unless it already goes to the same values.</summary>
 	static void start (GameObject target, string kind, Vector3 from, Hashtable args) {
-		foreach (Component running in target.components.ToArray ())
-			if (running is iTween && ((iTween)running).kind == kind)
+		Vector3 to = args.ContainsKey ("position") ? (Vector3)args ["position"] : new Vector3 (value (args, "x", from.x), value (args, "y", from.y), from.z);
+		if (kind == "fade")
+			to = new Vector3 (value (args, "alpha", from.x), 0, 0);
+		foreach (Component c in target.components.ToArray ()) {
+			iTween running = c as iTween;
+			if (running != null && running.kind == kind && running.to.Equals (to))
+				return;
+			if (running != null && running.kind == kind)
 				Destroy (running);
+		}
 		iTween tween = target.AddComponent<iTween> ();
 		tween.kind = kind;
 		tween.from = from;
-		tween.to = args.ContainsKey ("position") ? (Vector3)args ["position"] : new Vector3 (value (args, "x", from.x), value (args, "y", from.y), from.z);
-		if (kind == "fade")
-			tween.to = new Vector3 (value (args, "alpha", from.x), 0, 0);
+		tween.to = to;
 		tween.time = value (args, "time", 1f);
 		tween.ease = args.ContainsKey ("easetype") ? (EaseType?)args ["easetype"] : null;
 		tween.oncomplete = args ["oncomplete"] as string;
