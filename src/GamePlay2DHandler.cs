@@ -101,8 +101,9 @@ public class GamePlay2DHandler : MonoBehaviour {
 
 
 			} else {
-			// Time is restored before the hide animation plays.
+			// Time and sound are restored before the hide animation plays.
 			Time.timeScale=1;
+			aListener.enabled=true;
 			pauseDialouge.GetComponent<Animation>().clip=hideAnimation;
 			pauseDialouge.GetComponent<Animation>().Play();
 
@@ -128,6 +129,7 @@ public class GamePlay2DHandler : MonoBehaviour {
 	}
 
 	public void resumeGame(){
+		Time.timeScale=1;
 		pauseDialouge.GetComponent<Animation>().clip=hideAnimation;
 		pauseDialouge.GetComponent<Animation>().Play();
 		gamePaused=false;
