@@ -20,7 +20,7 @@ public class Level {
 		return g;
 	}
 
-	static BoxCollider trigger (GameObject g, Vector3 size) {
+	public static BoxCollider trigger (GameObject g, Vector3 size) {
 		BoxCollider box = g.AddComponent<BoxCollider> ();
 		box.size = size;
 		box.isTrigger = true;
