@@ -56,7 +56,7 @@ public class LevelTests : SceneTest {
 
 		level.engine.transform.position = level.stations [1].transform.position;
 		level.trainManager.speed = 5;
-		Engine.Frame (Level.dt);
+		Engine.Run (0.1f);
 		Assert.False (level.stations [1].GetComponent<CheckTrainState> ().trainCheckedIn);
 		Assert.Null (Application.loadedLevelName);
 	}
