@@ -29,12 +29,10 @@ namespace UnityEngine {
 		public Ray ScreenPointToRay (Vector3 p) => new Ray (ScreenToWorldPoint (new Vector3 (p.x, p.y, 0)), transform.forward);
 	}
 
-	public class Collider : Component {
+	public abstract class Collider : Component {
 		public bool isTrigger;
 
-		internal virtual void bounds (out Vector3 min, out Vector3 max) {
-			min = max = transform.position;
-		}
+		internal abstract void bounds (out Vector3 min, out Vector3 max);
 	}
 
 	public class BoxCollider : Collider {

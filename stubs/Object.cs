@@ -160,7 +160,6 @@ namespace UnityEngine {
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public Renderer renderer => GetComponent<Renderer> ();
 		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T> ();
-		public T GetComponentInChildren<T> () where T : Component => gameObject.GetComponentInChildren<T> ();
 		public T GetComponentInParent<T> () where T : Component => gameObject.GetComponentInParent<T> ();
 
 		internal virtual Component copy () => (Component)MemberwiseClone ();
@@ -250,7 +249,6 @@ namespace UnityEngine {
 			set => localRotation = parent == null ? value : Quaternion.Inverse (parent.rotation) * value;
 		}
 
-		public Vector3 lossyScale => parent == null ? localScale : Vector3.Scale (parent.lossyScale, localScale);
 		public Vector3 forward => rotation * Vector3.forward;
 
 		public Vector3 TransformPoint (Vector3 p) {
