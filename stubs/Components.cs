@@ -145,8 +145,8 @@ namespace UnityEngine {
 					if (a.isTrigger || b.isTrigger)
 						send (a, b, was ? "OnTriggerStay" : "OnTriggerEnter");
 					else if (!was) {
-						sendAll (a.gameObject, "OnCollisionEnter", new Collision { collider = b });
-						sendAll (b.gameObject, "OnCollisionEnter", new Collision { collider = a });
+						a.gameObject.send ("OnCollisionEnter", new Collision { collider = b });
+						b.gameObject.send ("OnCollisionEnter", new Collision { collider = a });
 					}
 				}
 			foreach ((Collider a, Collider b) in contacts)
@@ -156,14 +156,8 @@ namespace UnityEngine {
 		}
 
 		static void send (Collider a, Collider b, string message) {
-			sendAll (a.gameObject, message, b);
-			sendAll (b.gameObject, message, a);
-		}
-
-		static void sendAll (GameObject g, string message, object arg) {
-			foreach (Component c in g.components.ToArray ())
-				if (c is MonoBehaviour)
-					Engine.Send ((MonoBehaviour)c, message, arg);
+			a.gameObject.send (message, b);
+			b.gameObject.send (message, a);
 		}
 	}
 

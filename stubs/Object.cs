@@ -99,8 +99,13 @@ namespace UnityEngine {
 
 		/// <summary>Calls the method of that name on every script of this object.</summary>
 		public void SendMessage (string methodName) {
-			foreach (MonoBehaviour b in components.FindAll (c => c is MonoBehaviour))
-				Engine.Send (b, methodName);
+			send (methodName, null);
+		}
+
+		internal void send (string message, object arg) {
+			foreach (Component c in components.ToArray ())
+				if (c is MonoBehaviour)
+					Engine.Send ((MonoBehaviour)c, message, arg);
 		}
 
 		public void SetActive (bool value) {
