@@ -93,7 +93,7 @@ namespace UnityEngine {
 		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) {
 			hit = new RaycastHit ();
 			direction = direction.normalized;
-			foreach (Collider c in colliders ()) {
+			foreach (Collider c in Engine.active<Collider> ()) {
 				Vector3 min, max;
 				c.bounds (out min, out max);
 				float enter = float.NegativeInfinity, exit = float.PositiveInfinity;
@@ -115,22 +115,12 @@ namespace UnityEngine {
 			return hit.collider != null;
 		}
 
-		static List<Collider> colliders () {
-			List<Collider> list = new List<Collider> ();
-			foreach (GameObject g in Engine.objects)
-				if (g.activeInHierarchy)
-					foreach (Component c in g.components)
-						if (c is Collider)
-							list.Add ((Collider)c);
-			return list;
-		}
-
 		/// <summary>
 		/// Sends OnTriggerEnter, OnTriggerStay and OnTriggerExit where either collider of an
 		/// overlapping pair is a trigger, else OnCollisionEnter, to the scripts of both objects.
 		/// </summary>
 		internal static void step () {
-			List<Collider> all = colliders ();
+			List<Collider> all = Engine.active<Collider> ();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)> ();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++) {

@@ -40,7 +40,7 @@ namespace UnityEngine {
 		/// <summary>Destroys at once, or after the given seconds of scaled time.</summary>
 		public static void Destroy (Object obj, float t = 0f) {
 			if (t > 0)
-				Engine.destroys.Add (new KeyValuePair<Object, float> (obj, t));
+				Engine.destroys.Add (new KeyValuePair<Object, float> (obj, Time.time + t));
 			else if (obj is GameObject)
 				((GameObject)obj).destroy ();
 			else if (obj is Component && obj) {

@@ -44,10 +44,11 @@ public class iTween : MonoBehaviour {
 			to = new Vector3 (value (args, "alpha", from.x), 0, 0);
 		foreach (Component c in target.components.ToArray ()) {
 			iTween running = c as iTween;
-			if (running != null && running.kind == kind && running.to.Equals (to))
-				return;
-			if (running != null && running.kind == kind)
+			if (running != null && running.kind == kind) {
+				if (running.to.Equals (to))
+					return;
 				Destroy (running);
+			}
 		}
 		iTween tween = target.AddComponent<iTween> ();
 		tween.kind = kind;
