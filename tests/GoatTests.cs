@@ -56,6 +56,20 @@ public class GoatTests : SceneTest {
 		Engine.Frame (Level.dt);
 	}
 
+	void clickJump () {
+		Vector3 centre = hud.WorldToScreenPoint (jump.transform.position);
+		Input.SetMouse (centre, true);
+		Engine.Frame (Level.dt);
+		Input.SetMouse (centre, false);
+		Engine.Run (0.1f);
+	}
+
+	void walkUntilRam () {
+		push (0, 10, 0);
+		for (int frame = 0; frame < 600 && playing != "ramAttack"; frame++)
+			Engine.Frame (Level.dt);
+	}
+
 	string playing {
 		get { return model.played [model.played.Count - 1]; }
 	}
@@ -80,11 +94,7 @@ public class GoatTests : SceneTest {
 
 	[Fact]
 	public void TheGoatJumpsByButtonOrInputAndComesBackDown () {
-		Vector3 centre = hud.WorldToScreenPoint (jump.transform.position);
-		Input.SetMouse (centre, true);
-		Engine.Frame (Level.dt);
-		Input.SetMouse (centre, false);
-		Engine.Run (0.1f);
+		clickJump ();
 		Assert.Equal ("angry1", playing);
 		Assert.True (goat.transform.position.y > 0.3f);
 		Engine.Run (1);
@@ -96,18 +106,13 @@ public class GoatTests : SceneTest {
 		Engine.Run (1);
 
 		stick.GetComponent<JoyStick> ().joystickEnabled = false;
-		Input.SetMouse (centre, true);
-		Engine.Frame (Level.dt);
-		Input.SetMouse (centre, false);
-		Engine.Run (0.1f);
+		clickJump ();
 		Assert.Equal (0f, goat.transform.position.y);
 	}
 
 	[Fact]
 	public void RammingAHurdleSlowsTimeAndScoresByItsKindOnce () {
-		push (0, 10, 0);
-		for (int frame = 0; frame < 600 && playing != "ramAttack"; frame++)
-			Engine.Frame (Level.dt);
+		walkUntilRam ();
 		Assert.Equal (0.6f, Time.timeScale);
 		for (int frame = 0; frame < 600 && GameObject.Find ("ScorePopup(Clone)") == null; frame++)
 			Engine.Frame (Level.dt);
@@ -136,9 +141,7 @@ public class GoatTests : SceneTest {
 
 	[Fact]
 	public void SlowMotionClimbsBackByThreeHundredthsAFrame () {
-		push (0, 10, 0);
-		for (int frame = 0; frame < 600 && playing != "ramAttack"; frame++)
-			Engine.Frame (Level.dt);
+		walkUntilRam ();
 		release ();
 		Assert.Equal (0.63f, Time.timeScale, 4);
 		Engine.Run (12 * Level.dt);

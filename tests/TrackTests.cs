@@ -13,15 +13,20 @@ public class TrackTests : SceneTest {
 		return way;
 	}
 
+	static TrainWayPointFollow wagonOn (PathWay way, int node) {
+		TrainWayPointFollow wagon = Level.make ("Wagon", Vector3.zero, null).AddComponent<TrainWayPointFollow> ();
+		wagon.path = way;
+		wagon.turnSpeed = 10;
+		wagon.speed = 10;
+		wagon.currentNodeIndex = node;
+		wagon.objectToMoveTowards = way.nodes [node];
+		return wagon;
+	}
+
 	[Fact]
 	public void AWagonFollowsItsNodesAndWrapsOnACircularPath () {
 		PathWay loop = path ("Loop", true, new Vector3 (0, 0, 0), new Vector3 (0, 0, 20), new Vector3 (20, 0, 20), new Vector3 (20, 0, 0), new Vector3 (0, 0, 0));
-		TrainWayPointFollow wagon = Level.make ("Wagon", Vector3.zero, null).AddComponent<TrainWayPointFollow> ();
-		wagon.path = loop;
-		wagon.turnSpeed = 10;
-		wagon.speed = 10;
-		wagon.currentNodeIndex = 1;
-		wagon.objectToMoveTowards = loop.nodes [1];
+		TrainWayPointFollow wagon = wagonOn (loop, 1);
 		string targets = "N1";
 		for (int frame = 0; frame < 3000 && targets.Length < 14; frame++) {
 			Engine.Frame (Level.dt);
@@ -36,11 +41,7 @@ public class TrackTests : SceneTest {
 	public void ANewPathStopsTheWagonUntilACustomStartNodeIsSet () {
 		PathWay first = path ("First", false, new Vector3 (0, 0, 0), new Vector3 (0, 0, 50));
 		PathWay second = path ("Second", false, new Vector3 (10, 0, 0), new Vector3 (10, 0, 30), new Vector3 (10, 0, 60));
-		TrainWayPointFollow wagon = Level.make ("Wagon", Vector3.zero, null).AddComponent<TrainWayPointFollow> ();
-		wagon.path = first;
-		wagon.turnSpeed = 10;
-		wagon.speed = 10;
-		wagon.objectToMoveTowards = first.nodes [1];
+		TrainWayPointFollow wagon = wagonOn (first, 1);
 		Engine.Run (0.5f);
 		wagon.setNewPath (second);
 		Vector3 stopped = wagon.transform.position;
