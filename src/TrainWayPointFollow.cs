@@ -46,10 +46,12 @@ public class TrainWayPointFollow : MonoBehaviour {
 
 	void checkAndChangeNextNode(){
 
-		// A node counts as reached within 2 units, after which the next node becomes the target.
+		// A node counts as reached within 2 units, after which the next node becomes the target;
+		// the last node stays the target.
 		if( (transform.position-path.nodes [currentNodeIndex].transform.position).magnitude<2.0f){
 
-			currentNodeIndex++;
+			if (currentNodeIndex < path.nodes.Length - 1)
+				currentNodeIndex++;
 
 			objectToMoveTowards = path.nodes [currentNodeIndex];
 		}

@@ -53,6 +53,10 @@ public class TrackTests : SceneTest {
 		Assert.Same (second.nodes [2], wagon.objectToMoveTowards);
 		Engine.Run (0.5f);
 		Assert.True (wagon.transform.position.x > stopped.x && wagon.transform.position.z > stopped.z);
+
+		// The last node of a path that is not circular stays the target once reached.
+		Engine.Run (6);
+		Assert.Equal (2, wagon.currentNodeIndex);
 	}
 
 	[Fact]
