@@ -51,11 +51,23 @@ namespace UnityEngine {
 		}
 	}
 
-	/// <summary>A box collider that moves over a flat ground at y = 0 and does not sink below it.</summary>
+	/// <summary>
+	/// A box collider that moves over a flat ground at y = 0, or over the highest solid box top below
+	/// it, and does not sink below that.
+	/// </summary>
 	public class CharacterController : BoxCollider {
+		public bool isGrounded { get; private set; }
+
 		public void Move (Vector3 motion) {
-			Vector3 p = transform.position + motion;
-			transform.position = new Vector3 (p.x, Math.Max (p.y, 0), p.z);
+			Vector3 p = transform.position + motion, min, max;
+			float ground = 0;
+			foreach (Collider c in Engine.active<Collider> ()) {
+				c.bounds (out min, out max);
+				if (!c.isTrigger && max.y <= transform.position.y && p.x >= min.x && p.x <= max.x && p.z >= min.z && p.z <= max.z)
+					ground = Math.Max (ground, max.y);
+			}
+			isGrounded = p.y <= ground;
+			transform.position = new Vector3 (p.x, Math.Max (p.y, ground), p.z);
 		}
 
 		/// <summary>Moves at the given speed along the ground; the vertical part is ignored.</summary>

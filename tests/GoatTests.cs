@@ -111,6 +111,17 @@ public class GoatTests : SceneTest {
 	}
 
 	[Fact]
+	public void StandingDoesNotBuildUpTheFallOffALedge () {
+		GameObject ledge = Level.make ("Ledge", new Vector3 (0, 1, 0), null);
+		ledge.AddComponent<BoxCollider> ().size = new Vector3 (4, 2, 4);
+		goat.transform.position = new Vector3 (0, 2, 1.5f);
+		Engine.Run (2);
+		push (0, 10, 0.6f);
+		Assert.True (goat.transform.position.z > 2);
+		Assert.True (goat.transform.position.y > 1.5f);
+	}
+
+	[Fact]
 	public void RammingAHurdleSlowsTimeAndScoresByItsKindOnce () {
 		walkUntilRam ();
 		Assert.Equal (0.6f, Time.timeScale);
