@@ -73,6 +73,11 @@ public class Objectives : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        CheckTrainState.TrainCheckedInAtStation -= TrainAtStationTrigger;
+    }
+
     void TrainAtStationTrigger()
     {
         Debug.Log("TrainAtStationTrigger event triggered");
