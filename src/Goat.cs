@@ -72,11 +72,11 @@ public class Goat : MonoBehaviour
 			moveDirection.y = jumpSpeed;
 			GoatObject.animation.CrossFade("angry1");
 		}
-		// Only moveDirection.y is used: jump velocity decays at 13 units/s² and becomes the
-		// downward pull once negative.
 		// On the ground the fall starts again from rest, so standing does not build up speed.
 		if (character.isGrounded && moveDirection.y < 0)
 			moveDirection.y = 0;
+		// Only moveDirection.y is used: jump velocity decays at 13 units/s² and becomes the
+		// downward pull once negative.
 		moveDirection.y -= 13.0f * Time.deltaTime;
 		character.Move(moveDirection*Time.deltaTime);
 		//Animation Play
