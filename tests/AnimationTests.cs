@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 13, 14, 17 and 18: crash, passenger stop, screenshot and exit dialog.</summary>
+/// <summary>The crash, the passenger stop, the screenshot and the exit dialog.</summary>
 public class AnimationTests : SceneTest {
 
 	static GameObject inactive (string name) {

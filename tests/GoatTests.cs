@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 15 and 16 in a small goat scene, built as the engine would load it.</summary>
+/// <summary>The goat moving, jumping and ramming in a small goat scene, built as the engine would load it.</summary>
 public class GoatTests : SceneTest {
 	Camera hud;
 	GameObject stick, jump, goat, score;

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 5 to 9: the HUD buttons of the level scene that the example builds.</summary>
+/// <summary>The HUD buttons of the level scene that the example builds.</summary>
 public class HudTests : SceneTest {
 	Level level;
 	GameObject pause, cameraButton, light, horn;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 and 11 in the level scene that the example builds.</summary>
+/// <summary>Driving and the level objectives in the level scene that the example builds.</summary>
 public class LevelTests : SceneTest {
 	Level level;
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2, 3, 4, 10 and 12: the track, the tires, the train choice, the notices and the junctions.</summary>
+/// <summary>The track, the tires, the train choice, the notices and the junctions.</summary>
 public class TrackTests : SceneTest {
 
 	static PathWay path (string name, bool circular, params Vector3[] points) {
