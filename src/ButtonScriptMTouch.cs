@@ -45,7 +45,7 @@ public class ButtonScriptMTouch : MonoBehaviour
 				// 1 becomes 0.5.
 				px = this.transform.localScale.x;
 				py = this.transform.localScale.y;
-				render = gameObject.GetComponent<SpriteRenderer> ().renderer as SpriteRenderer;
+				render = gameObject.GetComponent<SpriteRenderer> ();
 		}
 
 		/// <summary>
@@ -95,7 +95,6 @@ public class ButtonScriptMTouch : MonoBehaviour
 				if (isActive) {
 						Ray ray = cam.ScreenPointToRay (Input.mousePosition);
 						RaycastHit hit;
-						Vector2 v2 = new Vector2 (Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 
 		
 						if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android) {

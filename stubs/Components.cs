@@ -1,5 +1,5 @@
 // Stand-in for the engine's built-in components: camera, colliders and physics, audio, animation,
-// renderers and text. Nothing is drawn or heard; what plays is recorded, and colliders are world
+// sprites and text. Nothing is drawn or heard; what plays is recorded, and colliders are world
 // boxes that rays and the physics step test.
 using System;
 using System.Collections.Generic;
@@ -223,10 +223,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class Renderer : Component {
-	}
-
-	public class SpriteRenderer : Renderer {
+	public class SpriteRenderer : Component {
 		public Sprite sprite;
 	}
 

@@ -163,7 +163,6 @@ namespace UnityEngine {
 		public Transform transform => gameObject.transform;
 		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
-		public Renderer renderer => GetComponent<Renderer> ();
 		public T GetComponent<T> () where T : Component => gameObject.GetComponent<T> ();
 		public T GetComponentInParent<T> () where T : Component => gameObject.GetComponentInParent<T> ();
 
