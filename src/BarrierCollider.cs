@@ -7,10 +7,10 @@ public class BarrierCollider : MonoBehaviour
 
 
 
-		void OnCollisionEnter (Collision collider)
+		void OnCollisionEnter (Collision collision)
 		{
 
-				Debug.Log ("Barrier Collision Occur with " + collider.gameObject.name);
+				Debug.Log ("Barrier Collision Occur with " + collision.gameObject.name);
 
 		
 

@@ -44,10 +44,10 @@ public class Goat : MonoBehaviour
 	
 	void Update ()
 	{
-		Vector2 temp=new Vector2(Mathf.Abs(moveJoystick.GetPosition().x),Mathf.Abs(moveJoystick.GetPosition().y));
+		Vector2 absPosition=new Vector2(Mathf.Abs(moveJoystick.GetPosition().x),Mathf.Abs(moveJoystick.GetPosition().y));
 		// Speed follows whichever joystick axis is pushed further, e.g. speed 5 with stick (0.2,
 		// -0.8) gives 4.
-		finalSpeed = speed * (temp.x>temp.y?temp.x:temp.y);
+		finalSpeed = speed * (absPosition.x>absPosition.y?absPosition.x:absPosition.y);
 		// Undoes the 0.6 slow-motion set by CheckRaycasting, 0.03 per frame, so the full recovery
 		// takes about 14 frames.
 		if (Time.timeScale < 1.0f) {
